@@ -1,0 +1,9 @@
+namespace ArtImageGenerator.Services
+{
+    public interface IFileStorage
+    {
+        string GetCachePath();
+
+        string GetPathForImageFile(string fileName);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ArtImageGenerator.Services
+{
+    public interface IFirebaseAnalyticsService
+    {
+        void TrackEvent(string eventName);
+    }
+}

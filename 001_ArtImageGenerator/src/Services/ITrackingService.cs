@@ -1,0 +1,7 @@
+namespace ArtImageGenerator.Services
+{
+    public interface ITrackingService
+    {
+        void RequestAppTracking();
+    }
+}

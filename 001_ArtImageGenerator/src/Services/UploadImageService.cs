@@ -1,0 +1,62 @@
+ using System;
+ using System.IO;
+ using System.Threading.Tasks;
+ using Minio;
+ using Minio.Exceptions;
+
+ namespace ArtImageGenerator.Services
+{
+    /// <summary>
+    /// Uploads images to an S3-compatible bucket through Minio and returns their public link.
+    /// </summary>
+    public static class UploadImageService
+    {
+        private const string endpoint = "s3.yandexcloud.net";
+        private const string accessKey = "YOUR_ACCESS_KEY";
+        private const string secretKey = "YOUR_SECRET_KEY";
+        private const bool secure = true;
+        private const string bucketName = "ai-art-bucket";
+        private const string location = "ru-central1";
+        private const string contentType = "image/png";
+
+        private static MinioClient _minio; 
+        
+        static UploadImageService()
+        {
+            _minio =  new MinioClient().WithEndpoint(endpoint).WithCredentials(accessKey, secretKey).WithSSL(secure).Build();
+        }
+
+        public static async Task<string> UploadImage(Stream file, string fileName)
+        {
+            try
+            {
+                // Rewinds the stream, because the caller may already have read it, and the
+                // declared size is the full Length.
+                file.Seek(0, SeekOrigin.Begin);
+                var args = new PutObjectArgs()
+                    .WithBucket(bucketName)
+                    .WithStreamData(file)
+                    .WithObjectSize(file.Length)
+                    .WithObject(fileName)
+                    .WithContentType(contentType);
+                    
+                await _minio.PutObjectAsync(args).ConfigureAwait(false);
+                Console.WriteLine("Successfully uploaded " + fileName);
+
+            }
+            catch (MinioException e)
+            {
+                Console.WriteLine("File Upload Error: {0}", e.Message);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("File Upload Error: {0}", e.Message);
+
+            }
+
+            // The link is returned even when the upload fails, so callers cannot tell whether the
+            // file exists.
+            return $"https://storage.yandexcloud.net/ai-art-bucket/{fileName}";
+        }
+    }
+}
