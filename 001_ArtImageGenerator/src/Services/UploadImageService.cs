@@ -2,6 +2,7 @@
  using System.IO;
  using System.Threading.Tasks;
  using Minio;
+ using Minio.DataModel.Args;
  using Minio.Exceptions;
 
  namespace ArtImageGenerator.Services
@@ -19,7 +20,7 @@
         private const string location = "ru-central1";
         private const string contentType = "image/png";
 
-        private static MinioClient _minio; 
+        private static IMinioClient _minio; 
         
         static UploadImageService()
         {

@@ -2,7 +2,6 @@ using System.Net.Http;
 using ArtImageGenerator.Common;
 using ArtImageGenerator.Models;
 using ArtImageGenerator.Services;
-using Plugin.MtAdmob;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using ArtImageGenerator.Resources.Localization;

@@ -9,27 +9,6 @@ using Xamarin.Forms;
 namespace ArtImageGenerator.ViewModels
 {
     /// <summary>
-    /// One onboarding page. A page with IsPay set carries the shared offer view model in
-    /// DataContext.
-    /// </summary>
-    public class WelcomeItem
-    {
-        public string Title { get; set; }
-
-        public string Subtitle { get; set; }
-
-        public string Image { get; set; }
-        
-        public string ButtonName { get; set; }
-        
-        public bool IsPay { get; set; }
-        
-        public bool IsShowImage => !string.IsNullOrEmpty(Image);
-        
-        public RemoveAdsViewModel DataContext { get; set; }
-    }
-    
-    /// <summary>
     /// Drives the onboarding carousel. Its last page is the subscription offer.
     /// </summary>
     public class WelcomeViewModel : BaseViewModel

@@ -76,7 +76,7 @@ namespace ArtImageGenerator.Views
             resources.Add("PeriodLabel", periodLabel);
 
             global::Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.SetUseSafeArea(this, true);
-            global::Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.SetModalPresentationStyle(this, global::Xamarin.Forms.PlatformConfiguration.iOSSpecific.UIModalPresentationStyle.Automatic);
+            global::Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.SetModalPresentationStyle(On<global::Xamarin.Forms.PlatformConfiguration.iOS>(), global::Xamarin.Forms.PlatformConfiguration.iOSSpecific.UIModalPresentationStyle.Automatic);
             this.Resources = resources;
 
             var rootGrid = new Grid

@@ -1,5 +1,4 @@
 using System;
-using ArtImageGenerator.Auxiliary;
 using ArtImageGenerator.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
@@ -16,6 +15,7 @@ namespace ArtImageGenerator.Views
         {
             InitializeComponent();
             VM = new RemoveAdsViewModel();
+            VM.ClosePage = () => OnClose(this, EventArgs.Empty);
             // Bindings declared in the page resolve against this view model, so the page and its
             // controls share one purchase state.
             BindingContext = VM;

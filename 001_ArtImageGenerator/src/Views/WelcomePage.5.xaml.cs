@@ -15,14 +15,15 @@ namespace ArtImageGenerator.ViewModels
 {
     /// <summary>
     /// Bindable settings for one welcome screen; the attribute raises PropertyChanged for every
-    /// auto-property, so setting any of them at runtime updates the bound view.
+    /// auto-property, so setting any of them at runtime updates the bound view. A page with IsPay
+    /// set carries the shared offer view model in DataContext.
     /// </summary>
     [AddINotifyPropertyChangedInterface]
     public class WelcomeItem
     {
         public double SpacingOutside { get; set; }
         public double SpacingInside { get; set; }
-        public bool IsShowImage { get; set; } = true;
+        public bool IsShowImage => !string.IsNullOrEmpty(Image);
         public string Image { get; set; }
         public string Title { get; set; }
         public string Subtitle { get; set; }

@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Android.App;
+using Android.OS;
+using ArtImageGenerator.Droid;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ArtImageGenerator.Tests
+{
+    /// <summary>
+    /// Starts the app as stubs/Phone does, in a device folder of its own (a fresh install unless
+    /// one is handed in), and plays the person at its screen.
+    /// </summary>
+    public sealed class Phone
+    {
+        static readonly string devices = Path.Combine(Path.GetTempPath(), "art-phone-tests");
+        static readonly StringWriter printed = new StringWriter();
+        readonly int printedBefore;
+
+        public Phone(string device = null)
+        {
+            Console.SetOut(printed);
+            printedBefore = printed.ToString().Length;
+            Plugin.InAppBilling.CrossInAppBilling.Current.PayForTests(false);
+            Device = device ?? Path.Combine(devices, Guid.NewGuid().ToString());
+            Activity = (FormsAppCompatActivity)ActivityThread.Start(typeof(MainActivity).Assembly, Device);
+            Settle();
+        }
+
+        public string Device { get; }
+
+        public FormsAppCompatActivity Activity { get; }
+
+        public string Screen => Activity.Screen.Text;
+
+        /// <summary>
+        /// What the phone printed since it started: screens, share sheets, the store, ads.
+        /// </summary>
+        public string Printed => printed.ToString().Substring(printedBefore);
+
+        public string Analytics => File.ReadAllText(Path.Combine(Device, "analytics.log"));
+
+        /// <summary>
+        /// Runs the main thread until nothing has come for a while.
+        /// </summary>
+        public void Settle()
+        {
+            while (Looper.MainLooper.RunOne(150))
+            {
+            }
+        }
+
+        /// <summary>
+        /// Runs the main thread until the screen shows the text.
+        /// </summary>
+        public string Until(string text, int seconds = 20)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!Screen.Contains(text))
+            {
+                Assert.True(DateTime.UtcNow < end, $"The screen never showed \"{text}\":\n{Screen}");
+                Looper.MainLooper.RunOne(50);
+            }
+            return Screen;
+        }
+
+        /// <summary>
+        /// A later launch on the same device, that shows the tabs: the welcome was closed before,
+        /// and the review question and the offer of the second launch are answered no.
+        /// </summary>
+        public static Phone WithTabs()
+        {
+            var first = new Phone();
+            Common.PreferencesHelper.IsWelcomeEnd = true;
+            var phone = new Phone(first.Device);
+            phone.Until("Нравится приложение?");
+            phone.Type("2");
+            phone.Until("Восстановить");
+            phone.Type("back");
+            phone.Until("Buy Pro");
+            return phone;
+        }
+
+        public void Type(string line)
+        {
+            Looper.MainLooper.Type(line);
+            Settle();
+        }
+
+        /// <summary>
+        /// Taps the numbered line of the screen that shows the label.
+        /// </summary>
+        public void Tap(string label)
+        {
+            var line = Screen.Split('\n').LastOrDefault(l => l.Contains(label) && l.StartsWith("["));
+            Assert.True(line != null, $"Nothing to tap shows \"{label}\":\n{Screen}");
+            Type(Regex.Match(line, @"^\[(\d+)\]").Groups[1].Value);
+        }
+    }
+}
