@@ -50,6 +50,26 @@ namespace Xamarin.Forms
         }
     }
 
+    /// <summary>
+    /// The app's own storage, in its files folder.
+    /// </summary>
+    class AppStorage : IIsolatedStorageFile
+    {
+        static string PathOf(string path) => Path.Combine(global::Android.App.Application.Context.FilesDir.AbsolutePath, path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(PathOf(path)));
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(PathOf(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(PathOf(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(PathOf(path))));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(new FileStream(PathOf(path), mode, access, share));
+    }
+
     class AndroidPlatformServices : IPlatformServices
     {
         static readonly HttpClient http = new HttpClient();
@@ -116,7 +136,7 @@ namespace Xamarin.Forms
 
         public IIsolatedStorageFile GetUserStoreForApplication()
         {
-            throw new NotSupportedException("The terminal screen loads no images.");
+            return new AppStorage();
         }
 
         public void OpenUriAction(Uri uri)

@@ -205,7 +205,7 @@ namespace Xamarin.Forms.Platform.Android
             switch (view)
             {
                 case Button button:
-                    text.AppendLine(button.IsEnabled ? $"[{Add(_ => button.SendClicked())}] {button.Text}" : $"(disabled) {button.Text}");
+                    text.AppendLine(button.IsEnabled ? $"[{Add(_ => button.SendClicked())}] {Icons(button.Text)}" : $"(disabled) {Icons(button.Text)}");
                     break;
                 case ImageButton button:
                     text.AppendLine($"[{Add(_ => button.SendClicked())}] image: {Source(button.Source)}");
@@ -281,6 +281,14 @@ namespace Xamarin.Forms.Platform.Android
                 foreach (var child in layout.Children.OfType<View>())
                     foreach (var text in Texts(child))
                         yield return text;
+        }
+
+        /// <summary>
+        /// An icon font's character, which a terminal cannot draw, shows as its code.
+        /// </summary>
+        static string Icons(string text)
+        {
+            return string.Concat(text.Select(c => c >= '\uE000' && c <= '\uF8FF' ? $"icon {(int)c:X4}" : c.ToString()));
         }
 
         static string Source(ImageSource source)

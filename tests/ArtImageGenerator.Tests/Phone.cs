@@ -2,9 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Android.App;
 using Android.OS;
 using ArtImageGenerator.Droid;
+using ImageApi;
+using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 
@@ -21,6 +24,38 @@ namespace ArtImageGenerator.Tests
         static readonly string devices = Path.Combine(Path.GetTempPath(), "art-phone-tests");
         static readonly StringWriter printed = new StringWriter();
         readonly int printedBefore;
+
+        /// <summary>
+        /// The stand-in of the image API and the bucket, that the app's settings point at.
+        /// </summary>
+        public static WebApplication ImageApi { get; private set; }
+
+        public static string ImageApiAddress { get; }
+
+        static Phone()
+        {
+            ImageApi = Task.Run(() => ImageApiServer.Start("--urls", "http://127.0.0.1:0")).Result;
+            ImageApiAddress = ImageApi.Urls.Single();
+            System.Environment.SetEnvironmentVariable("ART_IMAGE_API", ImageApiAddress);
+            System.Environment.SetEnvironmentVariable("ART_IMAGE_STORAGE", ImageApiAddress);
+        }
+
+        /// <summary>
+        /// Stops the image API while the action runs.
+        /// </summary>
+        public static void WithoutImageApi(Action action)
+        {
+            // Off the phone's main thread, which waits here and so cannot run what the server posts.
+            Task.Run(() => ImageApi.StopAsync()).Wait();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                ImageApi = Task.Run(() => ImageApiServer.Start("--urls", ImageApiAddress)).Result;
+            }
+        }
 
         public Phone(string device = null)
         {
@@ -100,6 +135,15 @@ namespace ArtImageGenerator.Tests
             var line = Screen.Split('\n').LastOrDefault(l => l.Contains(label) && l.StartsWith("["));
             Assert.True(line != null, $"Nothing to tap shows \"{label}\":\n{Screen}");
             Type(Regex.Match(line, @"^\[(\d+)\]").Groups[1].Value);
+        }
+
+        /// <summary>
+        /// Types the text into the editor or slider of the screen that shows the label.
+        /// </summary>
+        public void Enter(string label, string text)
+        {
+            var line = Screen.Split('\n').Single(l => l.Contains(label));
+            Type(Regex.Match(line, @"\[(\d+)\]").Groups[1].Value + " " + text);
         }
     }
 }

@@ -15,9 +15,11 @@ namespace ArtImageGenerator.Services
     /// </summary>
     public static class GenerationImageService
     {
-        private const string apiUrl = "https://stablediffusionapi.com/api/v3/dreambooth";
-        private const string apiUrlImg2Img = "https://stablediffusionapi.com/api/v3/dreambooth/img2img";
-        private const string apiUrlSuperResolution = "https://stablediffusionapi.com/api/v3/super_resolution";
+        // ART_IMAGE_API points the app at another host of the API.
+        private static readonly string apiHost = Environment.GetEnvironmentVariable("ART_IMAGE_API") ?? "https://stablediffusionapi.com";
+        private static readonly string apiUrl = apiHost + "/api/v3/dreambooth";
+        private static readonly string apiUrlImg2Img = apiHost + "/api/v3/dreambooth/img2img";
+        private static readonly string apiUrlSuperResolution = apiHost + "/api/v3/super_resolution";
 
         private const string apiKey = "YOUR_API_KEY";
         private const string modelId = "midjourney";
@@ -89,8 +91,6 @@ namespace ArtImageGenerator.Services
                 model.Status = result.status;
                 await DataService.UpdateImage(model);
                 MessagingCenter.Send(model, "UpdateImages");
-                // Returns true for "processing", unlike FromImage, which returns false in the same
-                // case.
                 return true;
             }
 
@@ -173,7 +173,7 @@ namespace ArtImageGenerator.Services
                 model.Status = result.status;
                 await DataService.UpdateImage(model);
                 MessagingCenter.Send(model, "UpdateImages");
-                return false;
+                return true;
             }
             
             return false;

@@ -12,10 +12,12 @@
     /// </summary>
     public static class UploadImageService
     {
-        private const string endpoint = "s3.yandexcloud.net";
+        // ART_IMAGE_STORAGE (a URL) points the app at another host of the bucket and its links.
+        private static readonly string storage = Environment.GetEnvironmentVariable("ART_IMAGE_STORAGE");
+        private static readonly string endpoint = storage == null ? "s3.yandexcloud.net" : new Uri(storage).Authority;
         private const string accessKey = "YOUR_ACCESS_KEY";
         private const string secretKey = "YOUR_SECRET_KEY";
-        private const bool secure = true;
+        private static readonly bool secure = storage == null || storage.StartsWith("https:");
         private const string bucketName = "ai-art-bucket";
         private const string location = "ru-central1";
         private const string contentType = "image/png";
@@ -57,7 +59,7 @@
 
             // The link is returned even when the upload fails, so callers cannot tell whether the
             // file exists.
-            return $"https://storage.yandexcloud.net/ai-art-bucket/{fileName}";
+            return $"{storage ?? "https://storage.yandexcloud.net"}/ai-art-bucket/{fileName}";
         }
     }
 }

@@ -1,0 +1,234 @@
+// Stand-in for the hosted image-generation API and the S3 bucket the app uploads photos to. It does
+// the work from what it is sent: generation is queued and takes time for each inference step, the
+// picture is painted in colours taken from the prompt (and kept away from those of the negative
+// prompt), image-to-image blends that picture into the fetched init image by prompt_strength, and
+// super resolution scales the fetched picture. Every file stays in its memory and every link it
+// gives is on its own address.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
+using SkiaSharp;
+
+namespace ImageApi
+{
+    public static class ImageApiServer
+    {
+        const int StepMilliseconds = 40;
+
+        static readonly HttpClient http = new HttpClient();
+        static readonly ConcurrentDictionary<string, byte[]> files = new ConcurrentDictionary<string, byte[]>();
+        static readonly ConcurrentDictionary<int, Task<string>> jobs = new ConcurrentDictionary<int, Task<string>>();
+        static int lastId;
+
+        public static WebApplication Start(params string[] args)
+        {
+            var builder = WebApplication.CreateBuilder(args);
+            builder.Logging.SetMinimumLevel(LogLevel.Warning);
+            var app = builder.Build();
+            app.MapPost("/api/v3/dreambooth", context => Generate(context, false));
+            app.MapPost("/api/v3/dreambooth/img2img", context => Generate(context, true));
+            app.MapPost("/api/v3/dreambooth/fetch/{id:int}", context => Fetch(context, int.Parse((string)context.Request.RouteValues["id"])));
+            app.MapPost("/api/v3/super_resolution", SuperResolution);
+            app.MapPut("/{bucket}/{**name}", async context =>
+            {
+                files[context.Request.Path] = await ReadBody(context.Request);
+                context.Response.Headers.ETag = "\"" + Guid.NewGuid().ToString("N") + "\"";
+            });
+            app.MapGet("/{**path}", async context =>
+            {
+                if (!files.TryGetValue(context.Request.Path, out var file))
+                {
+                    context.Response.StatusCode = 404;
+                    return;
+                }
+                context.Response.ContentType = "image/png";
+                await context.Response.Body.WriteAsync(file);
+            });
+            app.Start();
+            return app;
+        }
+
+        static string Link(HttpContext context, string path)
+        {
+            return $"{context.Request.Scheme}://{context.Request.Host}{path}";
+        }
+
+        static async Task Generate(HttpContext context, bool fromImage)
+        {
+            var request = await JsonNode.ParseAsync(context.Request.Body);
+            var prompt = (string)request["prompt"];
+            if (string.IsNullOrWhiteSpace(prompt))
+            {
+                await Answer(context, new { status = "failed", messege = "The prompt is empty.", output = Array.Empty<string>() });
+                return;
+            }
+            var width = (int?)request["width"] ?? 512;
+            var height = (int?)request["height"] ?? 512;
+            var steps = (int?)request["num_inference_steps"] ?? 30;
+            SKBitmap initImage = null;
+            if (fromImage)
+            {
+                var init = (string)request["init_image"];
+                try
+                {
+                    initImage = SKBitmap.Decode(await http.GetByteArrayAsync(init)) ?? throw new FormatException("not a picture");
+                }
+                catch (Exception e)
+                {
+                    await Answer(context, new { status = "failed", messege = $"The init image {init} could not be fetched: {e.Message}", output = Array.Empty<string>() });
+                    return;
+                }
+            }
+            var id = Interlocked.Increment(ref lastId);
+            var path = $"/generations/{id}.png";
+            var link = Link(context, path);
+            var strength = (double?)request["prompt_strength"] ?? 0.5;
+            var negative = (string)request["negative_prompt"];
+            jobs[id] = Task.Run(async () =>
+            {
+                await Task.Delay(steps * StepMilliseconds);
+                using var picture = Paint(prompt, negative, width, height, initImage, strength);
+                files[path] = Png(picture);
+                initImage?.Dispose();
+                return link;
+            });
+            await Answer(context, new
+            {
+                status = "processing",
+                id,
+                eta = steps * StepMilliseconds / 1000.0,
+                fetch_result = Link(context, $"/api/v3/dreambooth/fetch/{id}"),
+                messege = "Your request is queued.",
+                output = Array.Empty<string>(),
+                meta = new { W = width, H = height, prompt, negative_prompt = negative, steps, model_id = (string)request["model_id"] },
+            });
+        }
+
+        static async Task Fetch(HttpContext context, int id)
+        {
+            if (!jobs.TryGetValue(id, out var job))
+                await Answer(context, new { status = "failed", messege = $"No request {id}.", output = Array.Empty<string>() });
+            else if (!job.IsCompleted)
+                await Answer(context, new { status = "processing", id, messege = "Your request is being processed.", output = Array.Empty<string>() });
+            else
+                await Answer(context, new { status = "success", id, output = new[] { job.Result } });
+        }
+
+        static async Task SuperResolution(HttpContext context)
+        {
+            var request = await JsonNode.ParseAsync(context.Request.Body);
+            var url = (string)request["url"];
+            var scale = (int?)request["scale"] ?? 2;
+            try
+            {
+                using var picture = SKBitmap.Decode(await http.GetByteArrayAsync(url)) ?? throw new FormatException("not a picture");
+                using var scaled = picture.Resize(new SKImageInfo(picture.Width * scale, picture.Height * scale), new SKSamplingOptions(SKFilterMode.Linear));
+                var path = $"/upscaled/{Guid.NewGuid():N}.png";
+                files[path] = Png(scaled);
+                await Answer(context, new { status = "success", output = Link(context, path), meta = new { scale = scale.ToString(), url } });
+            }
+            catch (Exception e)
+            {
+                await Answer(context, new { status = "failed", messege = $"{url} could not be upscaled: {e.Message}" });
+            }
+        }
+
+        static Task Answer(HttpContext context, object answer)
+        {
+            return context.Response.WriteAsync(JsonSerializer.Serialize(answer));
+        }
+
+        /// <summary>
+        /// Reads the uploaded object; a body in aws-chunked encoding gives the data of its chunks.
+        /// </summary>
+        static async Task<byte[]> ReadBody(HttpRequest request)
+        {
+            var body = new System.IO.MemoryStream();
+            await request.Body.CopyToAsync(body);
+            var bytes = body.ToArray();
+            if (!((string)request.Headers["x-amz-content-sha256"] ?? string.Empty).StartsWith("STREAMING-"))
+                return bytes;
+            var data = new List<byte>();
+            for (var at = 0; at < bytes.Length;)
+            {
+                var lineEnd = Array.IndexOf(bytes, (byte)'\n', at);
+                var header = System.Text.Encoding.ASCII.GetString(bytes, at, lineEnd - at).TrimEnd('\r');
+                var size = Convert.ToInt32(header.Split(';')[0], 16);
+                data.AddRange(bytes.Skip(lineEnd + 1).Take(size));
+                at = lineEnd + 1 + size + 2;
+                if (size == 0)
+                    break;
+            }
+            return data.ToArray();
+        }
+
+        static byte[] Png(SKBitmap picture)
+        {
+            using var data = picture.Encode(SKEncodedImageFormat.Png, 100);
+            return data.ToArray();
+        }
+
+        /// <summary>
+        /// A word's colour: the named colour it is ("red"), else a hue of its own.
+        /// </summary>
+        static SKColor Colour(string word)
+        {
+            var named = typeof(SKColors).GetField(word, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.IgnoreCase);
+            if (named != null)
+                return (SKColor)named.GetValue(null);
+            var hue = word.Aggregate(17, (hash, c) => hash * 31 + char.ToLowerInvariant(c)) & 0x7fffffff;
+            return SKColor.FromHsl(hue % 360, 70, 55);
+        }
+
+        static IEnumerable<SKColor> Colours(string text)
+        {
+            return (text ?? string.Empty).Split(new[] { ' ', ',', '.', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(Colour);
+        }
+
+        static float Hue(SKColor colour)
+        {
+            colour.ToHsl(out var hue, out _, out _);
+            return hue;
+        }
+
+        /// <summary>
+        /// A gradient through the prompt's colours; one whose hue is within 30° of a negative
+        /// colour is turned to the opposite hue. With an init image, the gradient is laid over it
+        /// with the opacity of the prompt strength.
+        /// </summary>
+        static SKBitmap Paint(string prompt, string negative, int width, int height, SKBitmap initImage, double strength)
+        {
+            var avoided = Colours(negative).Select(Hue).ToList();
+            var colours = Colours(prompt).Select(colour =>
+            {
+                var hue = Hue(colour);
+                colour.ToHsl(out _, out var saturation, out var lightness);
+                return avoided.Any(a => Math.Min(Math.Abs(a - hue), 360 - Math.Abs(a - hue)) < 30) ? SKColor.FromHsl((hue + 180) % 360, saturation, lightness) : colour;
+            }).ToList();
+            if (colours.Count == 1)
+                colours.Add(colours[0]);
+            var picture = new SKBitmap(width, height);
+            using var canvas = new SKCanvas(picture);
+            if (initImage != null)
+                canvas.DrawBitmap(initImage, new SKRect(0, 0, width, height));
+            using var paint = new SKPaint
+            {
+                Shader = SKShader.CreateLinearGradient(new SKPoint(0, 0), new SKPoint(width, height), colours.ToArray(), SKShaderTileMode.Clamp),
+                Color = SKColors.White.WithAlpha((byte)(initImage == null ? 255 : Math.Clamp(strength, 0, 1) * 255)),
+            };
+            canvas.DrawRect(0, 0, width, height, paint);
+            return picture;
+        }
+    }
+}
