@@ -16,14 +16,11 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
-
         public static void Init(Android.Content.Context activity, Bundle bundle)
         {
             Device.PlatformServices = new AndroidPlatformServices();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, AndroidSystemResourcesProvider>();
-            IsInitialized = true;
         }
     }
 

@@ -2,7 +2,6 @@
 // the page on top and numbers what a finger can use; a typed number taps it ("N text" types into an
 // editor or sets a slider), a tab's name switches tabs, "back" is the back button, "quit" ends.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;

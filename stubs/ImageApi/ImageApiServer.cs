@@ -221,7 +221,7 @@ namespace ImageApi
             var picture = new SKBitmap(width, height);
             using var canvas = new SKCanvas(picture);
             if (initImage != null)
-                canvas.DrawBitmap(initImage, new SKRect(0, 0, width, height));
+                canvas.DrawImage(SKImage.FromBitmap(initImage), new SKRect(0, 0, width, height), new SKSamplingOptions(SKFilterMode.Linear));
             using var paint = new SKPaint
             {
                 Shader = SKShader.CreateLinearGradient(new SKPoint(0, 0), new SKPoint(width, height), colours.ToArray(), SKShaderTileMode.Clamp),

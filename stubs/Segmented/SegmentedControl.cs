@@ -19,7 +19,7 @@ namespace Plugin.Segmented.Control
             Content = segments;
         }
 
-        public IList<SegmentedControlOption> Children { get; } = new List<SegmentedControlOption>();
+        public new IList<SegmentedControlOption> Children { get; } = new List<SegmentedControlOption>();
 
         public int SelectedSegment
         {
