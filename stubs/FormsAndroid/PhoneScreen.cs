@@ -21,6 +21,7 @@ namespace Xamarin.Forms.Platform.Android
         readonly List<Action<string>> targets = new List<Action<string>>();
         readonly List<string> dialog = new List<string>();
         readonly Dictionary<ItemsView, Dictionary<object, View>> itemViews = new Dictionary<ItemsView, Dictionary<object, View>>();
+        readonly HashSet<CarouselView> carousels = new HashSet<CarouselView>();
         List<Page> shown = new List<Page>();
 
         public PhoneScreen(Application application, Looper looper)
@@ -216,7 +217,7 @@ namespace Xamarin.Forms.Platform.Android
                     text.AppendLine($"[{Add(typed => slider.Value = double.Parse(typed, CultureInfo.InvariantCulture))}] slider: {slider.Value:0} of {slider.Minimum:0}-{slider.Maximum:0}");
                     break;
                 case CarouselView carousel:
-                    if (itemViews.TryAdd(carousel, new Dictionary<object, View>()))
+                    if (carousels.Add(carousel))
                         carousel.ScrollToRequested += (sender, e) => carousel.Position = e.Index;
                     var slide = carousel.ItemsSource?.Cast<object>().ElementAtOrDefault(carousel.Position);
                     if (slide != null)

@@ -150,27 +150,13 @@ namespace ImageApi
         }
 
         /// <summary>
-        /// Reads the uploaded object; a body in aws-chunked encoding gives the data of its chunks.
+        /// Reads the uploaded object, which Minio sends as the plain body of its signed PUT.
         /// </summary>
         static async Task<byte[]> ReadBody(HttpRequest request)
         {
             var body = new System.IO.MemoryStream();
             await request.Body.CopyToAsync(body);
-            var bytes = body.ToArray();
-            if (!((string)request.Headers["x-amz-content-sha256"] ?? string.Empty).StartsWith("STREAMING-"))
-                return bytes;
-            var data = new List<byte>();
-            for (var at = 0; at < bytes.Length;)
-            {
-                var lineEnd = Array.IndexOf(bytes, (byte)'\n', at);
-                var header = System.Text.Encoding.ASCII.GetString(bytes, at, lineEnd - at).TrimEnd('\r');
-                var size = Convert.ToInt32(header.Split(';')[0], 16);
-                data.AddRange(bytes.Skip(lineEnd + 1).Take(size));
-                at = lineEnd + 1 + size + 2;
-                if (size == 0)
-                    break;
-            }
-            return data.ToArray();
+            return body.ToArray();
         }
 
         static byte[] Png(SKBitmap picture)
@@ -221,7 +207,10 @@ namespace ImageApi
             var picture = new SKBitmap(width, height);
             using var canvas = new SKCanvas(picture);
             if (initImage != null)
-                canvas.DrawImage(SKImage.FromBitmap(initImage), new SKRect(0, 0, width, height), new SKSamplingOptions(SKFilterMode.Linear));
+            {
+                using var init = SKImage.FromBitmap(initImage);
+                canvas.DrawImage(init, new SKRect(0, 0, width, height), new SKSamplingOptions(SKFilterMode.Linear));
+            }
             using var paint = new SKPaint
             {
                 Shader = SKShader.CreateLinearGradient(new SKPoint(0, 0), new SKPoint(width, height), colours.ToArray(), SKShaderTileMode.Clamp),
