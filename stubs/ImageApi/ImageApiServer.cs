@@ -2,11 +2,13 @@
 // the work from what it is sent: generation is queued and takes time for each inference step, the
 // picture is painted in colours taken from the prompt (and kept away from those of the negative
 // prompt), image-to-image blends that picture into the fetched init image by prompt_strength, and
-// super resolution scales the fetched picture. Every file stays in its memory and every link it
-// gives is on its own address.
+// super resolution scales the fetched picture. Every file it makes or is sent is written into its
+// files folder (the setting "files", else a new temporary folder) and served from there, so a
+// restart keeps them, and every link it gives is on its own address.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.Json;
@@ -27,13 +29,20 @@ namespace ImageApi
         const int StepMilliseconds = 40;
 
         static readonly HttpClient http = new HttpClient();
-        static readonly ConcurrentDictionary<string, byte[]> files = new ConcurrentDictionary<string, byte[]>();
         static readonly ConcurrentDictionary<int, Task<string>> jobs = new ConcurrentDictionary<int, Task<string>>();
         static int lastId;
+        static string folder;
 
         public static WebApplication Start(params string[] args)
         {
             var builder = WebApplication.CreateBuilder(args);
+            // A restart in the same process keeps its temporary folder.
+            folder = builder.Configuration["files"] ?? folder ?? Directory.CreateTempSubdirectory("image-api-").FullName;
+            var generations = Directory.CreateDirectory(Path.Combine(folder, "generations"));
+            // Ids go on after the highest one already made, so no link is given twice.
+            lastId = generations.EnumerateFiles("*.png")
+                .Select(file => int.TryParse(Path.GetFileNameWithoutExtension(file.Name), out var id) ? id : 0)
+                .Append(lastId).Max();
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             var app = builder.Build();
             app.MapPost("/api/v3/dreambooth", context => Generate(context, false));
@@ -42,18 +51,19 @@ namespace ImageApi
             app.MapPost("/api/v3/super_resolution", SuperResolution);
             app.MapPut("/{bucket}/{**name}", async context =>
             {
-                files[context.Request.Path] = await ReadBody(context.Request);
+                await Store(context.Request.Path, await ReadBody(context.Request));
                 context.Response.Headers.ETag = "\"" + Guid.NewGuid().ToString("N") + "\"";
             });
             app.MapGet("/{**path}", async context =>
             {
-                if (!files.TryGetValue(context.Request.Path, out var file))
+                var file = Stored(context.Request.Path);
+                if (!File.Exists(file))
                 {
                     context.Response.StatusCode = 404;
                     return;
                 }
                 context.Response.ContentType = "image/png";
-                await context.Response.Body.WriteAsync(file);
+                await context.Response.SendFileAsync(file);
             });
             app.Start();
             return app;
@@ -99,7 +109,7 @@ namespace ImageApi
             {
                 await Task.Delay(steps * StepMilliseconds);
                 using var picture = Paint(prompt, negative, width, height, initImage, strength);
-                files[path] = Png(picture);
+                await Store(path, Png(picture));
                 initImage?.Dispose();
                 return link;
             });
@@ -117,8 +127,15 @@ namespace ImageApi
 
         static async Task Fetch(HttpContext context, int id)
         {
+            var path = $"/generations/{id}.png";
             if (!jobs.TryGetValue(id, out var job))
-                await Answer(context, new { status = "failed", messege = $"No request {id}.", output = Array.Empty<string>() });
+            {
+                // A request from before a restart is done once its picture is in the folder.
+                if (File.Exists(Stored(path)))
+                    await Answer(context, new { status = "success", id, output = new[] { Link(context, path) } });
+                else
+                    await Answer(context, new { status = "failed", messege = $"No request {id}.", output = Array.Empty<string>() });
+            }
             else if (!job.IsCompleted)
                 await Answer(context, new { status = "processing", id, messege = "Your request is being processed.", output = Array.Empty<string>() });
             else
@@ -135,7 +152,7 @@ namespace ImageApi
                 using var picture = SKBitmap.Decode(await http.GetByteArrayAsync(url)) ?? throw new FormatException("not a picture");
                 using var scaled = picture.Resize(new SKImageInfo(picture.Width * scale, picture.Height * scale), new SKSamplingOptions(SKFilterMode.Linear));
                 var path = $"/upscaled/{Guid.NewGuid():N}.png";
-                files[path] = Png(scaled);
+                await Store(path, Png(scaled));
                 await Answer(context, new { status = "success", output = Link(context, path), meta = new { scale = scale.ToString(), url } });
             }
             catch (Exception e)
@@ -157,6 +174,17 @@ namespace ImageApi
             var body = new System.IO.MemoryStream();
             await request.Body.CopyToAsync(body);
             return body.ToArray();
+        }
+
+        static string Stored(string path)
+        {
+            return Path.Combine(folder, path.TrimStart('/'));
+        }
+
+        static Task Store(string path, byte[] file)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Stored(path)));
+            return File.WriteAllBytesAsync(Stored(path), file);
         }
 
         static byte[] Png(SKBitmap picture)
