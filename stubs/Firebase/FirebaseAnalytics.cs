@@ -7,6 +7,7 @@ namespace Firebase.Analytics
 {
     public class FirebaseAnalytics
     {
+        static readonly object writing = new object();
         readonly string log;
 
         FirebaseAnalytics(string log)
@@ -21,7 +22,9 @@ namespace Firebase.Analytics
 
         public void LogEvent(string name, Android.OS.Bundle parameters)
         {
-            File.AppendAllText(log, $"{DateTime.UtcNow:O} {name}{Environment.NewLine}");
+            // Events come from several threads, and two appends at once would write at one end.
+            lock (writing)
+                File.AppendAllText(log, $"{DateTime.UtcNow:O} {name}{Environment.NewLine}");
         }
     }
 }

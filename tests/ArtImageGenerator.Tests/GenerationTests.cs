@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using ArtImageGenerator.Models;
 using ArtImageGenerator.Services;
@@ -73,6 +74,8 @@ namespace ArtImageGenerator.Tests
             phone.Tap("By Image");
             phone.Tap("Pick image");
             phone.Type(photo);
+            // The upload runs under the busy overlay, which a finger can't reach through.
+            phone.Until("(working...)", shown: false);
             Assert.Contains("Cropper: 200x200 cut from 300x200", phone.Printed);
             phone.Enter("slider", "40");
             phone.Enter("Expample: woman person", "blue sky");
@@ -116,11 +119,13 @@ namespace ArtImageGenerator.Tests
 
             phone.Tap("Generate again");
             phone.Until("[5] Create");
+            phone.Until("(working...)", shown: false);
             Assert.Equal(new[] { "yellow moon", "yellow moon" }, Images().Select(image => image.Prompt));
             phone.Tap("| yellow moon");
             phone.Tap("icon F1F8");
-            phone.Until("[4] Create");
-            Assert.Single(Images());
+            phone.Until("== Preview ==", shown: false);
+            // The preview doesn't await the delete, so the list that shows again may read the row.
+            Assert.True(SpinWait.SpinUntil(() => Images().Length == 1, 5000));
         }
 
         [Fact]

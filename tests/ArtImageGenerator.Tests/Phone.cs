@@ -91,14 +91,15 @@ namespace ArtImageGenerator.Tests
         }
 
         /// <summary>
-        /// Runs the main thread until the screen shows the text.
+        /// Runs the main thread until the screen shows the text, or with shown false, until it no
+        /// longer does.
         /// </summary>
-        public string Until(string text, int seconds = 20)
+        public string Until(string text, int seconds = 20, bool shown = true)
         {
             var end = DateTime.UtcNow.AddSeconds(seconds);
-            while (!Screen.Contains(text))
+            while (Screen.Contains(text) != shown)
             {
-                Assert.True(DateTime.UtcNow < end, $"The screen never showed \"{text}\":\n{Screen}");
+                Assert.True(DateTime.UtcNow < end, $"The screen never {(shown ? "showed" : "hid")} \"{text}\":\n{Screen}");
                 Looper.MainLooper.RunOne(50);
             }
             return Screen;
@@ -128,10 +129,11 @@ namespace ArtImageGenerator.Tests
         }
 
         /// <summary>
-        /// Taps the numbered line of the screen that shows the label.
+        /// Taps the numbered line of the screen that shows the label, once it shows.
         /// </summary>
         public void Tap(string label)
         {
+            Until(label);
             var line = Screen.Split('\n').LastOrDefault(l => l.Contains(label) && l.StartsWith("["));
             Assert.True(line != null, $"Nothing to tap shows \"{label}\":\n{Screen}");
             Type(Regex.Match(line, @"^\[(\d+)\]").Groups[1].Value);
