@@ -70,12 +70,16 @@ namespace ArtImageGenerator.Tests
                 bitmap.Encode(file, SKEncodedImageFormat.Png, 100);
             }
             var phone = Phone.WithTabs();
-            phone.Tap("Create");
-            phone.Tap("By Image");
-            phone.Tap("Pick image");
-            phone.Type(photo);
-            // The upload runs under the busy overlay, which a finger can't reach through.
-            phone.Until("(working...)", shown: false);
+            void Pick()
+            {
+                phone.Tap("Create");
+                phone.Tap("By Image");
+                phone.Tap("Pick image");
+                phone.Type(photo);
+                // The upload runs under the busy overlay, which a finger can't reach through.
+                phone.Until("(working...)", shown: false);
+            }
+            Pick();
             Assert.Contains("Cropper: 200x200 cut from 300x200", phone.Printed);
             phone.Enter("slider", "40");
             phone.Enter("Expample: woman person", "blue sky");
@@ -88,6 +92,15 @@ namespace ArtImageGenerator.Tests
             Assert.Equal(512, Picture(image.InitImage).Width);
             Assert.Equal(SKColors.Orange, Picture(image.InitImage).GetPixel(256, 256));
             Assert.NotEqual(SKColors.Orange, Picture(image.ResultUrl).GetPixel(256, 256));
+
+            // Back on By Text, the picked photo isn't sent.
+            Pick();
+            phone.Tap("By Text");
+            phone.Enter("Expample: woman person", "green sea");
+            phone.Tap("Generate image");
+            phone.Until("| green sea");
+            phone.Until("(working...)", shown: false);
+            Assert.Null(Images()[0].InitImage);
         }
 
         [Fact]
@@ -129,14 +142,23 @@ namespace ArtImageGenerator.Tests
         }
 
         [Fact]
-        public void FailedAnswersKeepTheRowAndRequestsThatThrowRemoveIt()
+        public void FailedAnswersPollsAndRequestsRemoveTheRowAndFailedUploadsGiveNoLink()
         {
             new Phone();
             Assert.False(Task.Run(() => GenerationImageService.FromImage("fox", Phone.ImageApiAddress + "/missing.png", 50)).Result);
-            Assert.Null(Assert.Single(Images()).Status);
+            Assert.Empty(Images());
 
-            Phone.WithoutImageApi(() => Assert.False(Task.Run(() => GenerationImageService.FromText("fox")).Result));
-            Assert.Single(Images());
+            var queued = new ImageGeneratorModel { Prompt = "fox", Status = "processing", FetchUrl = Phone.ImageApiAddress + "/api/v3/dreambooth/fetch/0" };
+            Task.Run(() => DataService.CreateImage(queued)).Wait();
+            Task.Run(() => GenerationImageService.LoadingProcessignImages(queued)).Wait();
+            Assert.Empty(Images());
+
+            Phone.WithoutImageApi(() =>
+            {
+                Assert.False(Task.Run(() => GenerationImageService.FromText("fox")).Result);
+                Assert.Null(Task.Run(() => UploadImageService.UploadImage(new MemoryStream(new byte[1]), "fox.png")).Result);
+            });
+            Assert.Empty(Images());
         }
     }
 }

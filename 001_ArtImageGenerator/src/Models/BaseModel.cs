@@ -8,7 +8,7 @@ namespace ArtImageGenerator.Models
     /// <summary>
     /// Base for bindable models; raises PropertyChanged only when a value actually changes.
     /// </summary>
-    public class BaseModel
+    public class BaseModel : INotifyPropertyChanged
     {
         protected bool SetProperty<T>(ref T backingStore, T value, [CallerMemberName] string propertyName = "", Action onChanged = null)
         {

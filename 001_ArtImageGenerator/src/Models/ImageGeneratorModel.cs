@@ -78,8 +78,7 @@ namespace ArtImageGenerator.Models
         private string _resultUrl;
 
         /// <summary>
-        /// IsImageProcessing is derived from ResultUrl, so its change is raised here as well, even
-        /// when the URL is unchanged.
+        /// IsImageProcessing is derived from ResultUrl, so its change is raised here as well.
         /// </summary>
         public string ResultUrl
         {
@@ -119,7 +118,7 @@ namespace ArtImageGenerator.Models
         public bool IsImageProcessing => string.IsNullOrEmpty(ResultUrl);
 
         /// <summary>
-        /// Depends on FetchUpscaleUrl, not UpscaleUrl, and no change event is raised for it.
+        /// Depends on FetchUpscaleUrl, not UpscaleUrl, and its change is raised with that one.
         /// </summary>
         [JsonIgnore]
         [Ignore]

@@ -23,6 +23,8 @@ namespace ArtImageGenerator.Services
 
         private const string apiKey = "YOUR_API_KEY";
         private const string modelId = "midjourney";
+
+        private static readonly HttpClient httpClient = new HttpClient();
         
         static GenerationImageService()
         {
@@ -67,10 +69,11 @@ namespace ArtImageGenerator.Services
                 return false;
             }
             
-            // A failed generation keeps its row with no status or result.
+            // A failed generation removes its row, as does a status not handled below.
             if (result.status == "failed")
             {
                 Consts.TrackEvent("ai_error");
+                await DataService.DeleteImage(model);
                 return false;
             }
             
@@ -94,6 +97,7 @@ namespace ArtImageGenerator.Services
                 return true;
             }
 
+            await DataService.DeleteImage(model);
             return false;
         }
 
@@ -101,7 +105,6 @@ namespace ArtImageGenerator.Services
         {
             try
             {
-                HttpClient httpClient = new HttpClient();
                 // The HTTP status code is ignored, and only the response body decides the outcome.
                 var response = await httpClient.PostAsync(url, new StringContent(content, Encoding.UTF8, "application/json"));
                 var stringResult = await response.Content.ReadAsStringAsync();
@@ -153,6 +156,7 @@ namespace ArtImageGenerator.Services
             if (result.status == "failed")
             {
                 Consts.TrackEvent("ai_error");
+                await DataService.DeleteImage(model);
                 return false;
             }
 
@@ -176,6 +180,7 @@ namespace ArtImageGenerator.Services
                 return true;
             }
             
+            await DataService.DeleteImage(model);
             return false;
         }
 
@@ -190,14 +195,13 @@ namespace ArtImageGenerator.Services
             // The key is set again because polling resends the whole model.
             model.Key = apiKey;
             string json = JsonConvert.SerializeObject(model);
-            HttpClient httpClient = new HttpClient();
             var response = await httpClient.PostAsync(model.FetchUrl, new StringContent(json, Encoding.UTF8, "application/json"));
             var stringResult = await response.Content.ReadAsStringAsync();
             var result = JsonConvert.DeserializeObject<ImageGeneratorResultModel>(stringResult);
             
             model.Status = result.status;
             // Status and ResultUrl are updated in memory on every poll, but they are saved only on
-            // success.
+            // success; any answer other than processing ends the job and removes its row.
             model.ResultUrl = result.Output.FirstOrDefault();
             
             if (result.status == "success")
@@ -205,6 +209,10 @@ namespace ArtImageGenerator.Services
                 model.FetchUrl = string.Empty;
                 await DataService.UpdateImage(model);
                 MessagingCenter.Send(model, "UpdateImages");
+            }
+            else if (result.status != "processing")
+            {
+                await DataService.DeleteImage(model);
             }
         }
         
@@ -226,7 +234,6 @@ namespace ArtImageGenerator.Services
             try
             {
                 string json = JsonConvert.SerializeObject(request);
-                HttpClient httpClient = new HttpClient();
                 var response = await httpClient.PostAsync(apiUrlSuperResolution, new StringContent(json, Encoding.UTF8, "application/json"));
                 var stringResult = await response.Content.ReadAsStringAsync();
                 var result = JsonConvert.DeserializeObject<SuperResolutionResponse>(stringResult);

@@ -50,15 +50,15 @@
             catch (MinioException e)
             {
                 Console.WriteLine("File Upload Error: {0}", e.Message);
+                return null;
             }
             catch (Exception e)
             {
                 Console.WriteLine("File Upload Error: {0}", e.Message);
-
+                return null;
             }
 
-            // The link is returned even when the upload fails, so callers cannot tell whether the
-            // file exists.
+            // The link is returned only when the upload succeeded; a failed upload gives null.
             return $"{storage ?? "https://storage.yandexcloud.net"}/ai-art-bucket/{fileName}";
         }
     }

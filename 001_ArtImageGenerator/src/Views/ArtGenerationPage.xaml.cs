@@ -9,7 +9,7 @@ namespace ArtImageGenerator.Views
         public global::ArtImageGenerator.ViewModels.ArtGenerationVM VM;
         /// <summary>
         /// Stays null until a cropped image finishes uploading; once set, OnGenerate sends an image
-        /// request instead of a text one.
+        /// request instead of a text one while By Image is selected.
         /// </summary>
         string pickFile;
         public ArtGenerationPage()
@@ -30,9 +30,9 @@ namespace ArtImageGenerator.Views
             var isGenImgOrErr = false;
             VM.IsBusy = true;
 
-            // The request mode follows pickFile, not the By Text / By Image segment, so a picked
-            // image is still used after switching back to text.
-            if (pickFile != null)
+            // An image request needs the By Image segment and an uploaded picture; otherwise the
+            // description goes as a text request.
+            if (VM.IsByImage && pickFile != null)
             {
                 isGenImgOrErr = await Services.GenerationImageService.FromImage(VM.Description, pickFile, VM.PromtStrength, VM.NegativeDescription, 512, 512);
             }

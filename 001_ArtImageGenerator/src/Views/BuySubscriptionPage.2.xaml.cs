@@ -160,7 +160,6 @@ namespace ArtImageGenerator.Views
                     Spans = { weekPriceSpan, new Span { Text = " " }, new Span { Text = LocalizeResource.Week } }
                 }
             };
-            weekPrice.SetBinding(Label.TextProperty, new Binding("PriceWeek"));
             var weekCard = new PancakeView
             {
                 Border = weekBorder,
