@@ -1,12 +1,16 @@
+using ArtImageGenerator.Resources.Localization;
+using ArtImageGenerator.ViewModels;
+using Xamarin.Forms;
+
 namespace ArtImageGenerator.Views
 {
-    public partial class ArtGenerationPage : global::Xamarin.Forms.ContentPage
+    public partial class ArtGenerationPage : ContentPage
     {
         /// <summary>
         /// Bound as BindingContext in the constructor, so the XAML bindings (IsBusy, Description,
         /// PromtStrength) read and write this instance.
         /// </summary>
-        public global::ArtImageGenerator.ViewModels.ArtGenerationVM VM;
+        public ArtGenerationVM VM;
         /// <summary>
         /// Stays null until a cropped image finishes uploading; once set, OnGenerate sends an image
         /// request instead of a text one while By Image is selected.
@@ -15,7 +19,7 @@ namespace ArtImageGenerator.Views
         public ArtGenerationPage()
         {
             InitializeComponent();
-            VM = new ViewModels.ArtGenerationVM();
+            VM = new ArtGenerationVM();
             BindingContext = VM;
         }
         async void OnGenerate(object sender, System.EventArgs e)
@@ -23,32 +27,32 @@ namespace ArtImageGenerator.Views
             if (string.IsNullOrEmpty(VM.Description))
             {
                 await DisplayAlert("Empty description", "Fill in description field to generate a picture",
-                    global::ArtImageGenerator.Resources.Localization.LocalizeResource.Ok);
+                    LocalizeResource.Ok);
                 return;
             }
 
-            var isGenImgOrErr = false;
+            var isSuccess = false;
             VM.IsBusy = true;
 
             // An image request needs the By Image segment and an uploaded picture; otherwise the
             // description goes as a text request.
             if (VM.IsByImage && pickFile != null)
             {
-                isGenImgOrErr = await Services.GenerationImageService.FromImage(VM.Description, pickFile, VM.PromtStrength, VM.NegativeDescription, 512, 512);
+                isSuccess = await Services.GenerationImageService.FromImage(VM.Description, pickFile, VM.PromtStrength, VM.NegativeDescription, 512, 512);
             }
             else
             {
-                isGenImgOrErr = await Services.GenerationImageService.FromText(VM.Description, VM.NegativeDescription, 512, 512);
+                isSuccess = await Services.GenerationImageService.FromText(VM.Description, VM.NegativeDescription, 512, 512);
             }
 
             // Cleared before the result check, so the busy overlay is hidden on both the failure
             // and the success path.
             VM.IsBusy = false;
-            if (!isGenImgOrErr)
+            if (!isSuccess)
             {
-                await DisplayAlert(global::ArtImageGenerator.Resources.Localization.LocalizeResource.GenerateErrorRequestTitle,
-                    global::ArtImageGenerator.Resources.Localization.LocalizeResource.GenerateErrorRequestMessage,
-                    global::ArtImageGenerator.Resources.Localization.LocalizeResource.Ok);
+                await DisplayAlert(LocalizeResource.GenerateErrorRequestTitle,
+                    LocalizeResource.GenerateErrorRequestMessage,
+                    LocalizeResource.Ok);
                 return;
             }
 
@@ -80,7 +84,7 @@ namespace ArtImageGenerator.Views
                 CropShape = Stormlion.ImageCropper.ImageCropper.CropShapeType.Rectangle,
                 SelectSourceTitle = "Select source",
                 PhotoLibraryTitle = "Photo Library",
-                CancelButtonTitle = global::ArtImageGenerator.Resources.Localization.LocalizeResource.Cancel,
+                CancelButtonTitle = LocalizeResource.Cancel,
                 Success = (imageFile) =>
                 {
                     OnCropSuccess(imageFile);
@@ -99,7 +103,7 @@ namespace ArtImageGenerator.Views
             // The image is resized to 512 by 512, matching the size requested in OnGenerate, and
             // gets a random GUID file name.
             pickFile = await Services.UploadImageService.UploadImage(
-                global::Xamarin.Forms.DependencyService.Get<Services.IImageService>().ResizeImage(imageFile, 512, 512),
+                DependencyService.Get<Services.IImageService>().ResizeImage(imageFile, 512, 512),
                 $"{System.Guid.NewGuid()}.png");
 
             VM.IsBusy = false;
