@@ -6,7 +6,7 @@ namespace ArtImageGenerator.Common
         public static string ParseCurrency(string currencyString)
         {
             string r = GetNonDigitString(currencyString).Trim();
-            decimal d = (decimal)decimal.Parse(GetDigitString(currencyString)) / 12;
+            decimal d = decimal.Parse(GetDigitString(currencyString)) / 12;
 
             // Determine if formatting is "1,123.45 TICKER" or "TICKER 1,123.45"
             string result;

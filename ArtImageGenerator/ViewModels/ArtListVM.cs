@@ -35,8 +35,7 @@ namespace ArtImageGenerator.ViewModels
         {
             get
             {
-                var coins = IsSubscriptionActive ? "Pro Active" : "Buy Pro";
-                return coins;
+                return IsSubscriptionActive ? "Pro Active" : "Buy Pro";
             }
         }
         #endregion
@@ -120,8 +119,7 @@ namespace ArtImageGenerator.ViewModels
             var tasks = new List<Task>();
             foreach (var item in processingImgs)
             {
-                var task = GenerationImageService.LoadingProcessignImages(item);
-                tasks.Add(task);
+                tasks.Add(GenerationImageService.LoadingProcessignImages(item));
             }
             await Task.WhenAll(tasks);
         }
