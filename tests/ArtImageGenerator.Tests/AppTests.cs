@@ -5,7 +5,7 @@ using Xunit;
 
 namespace ArtImageGenerator.Tests
 {
-    public class AppJobsTests
+    public class AppTests
     {
         [Fact]
         public void StartShowsTheWelcomeFirstAndLaterTheTabsWithReviewAndOffer()
