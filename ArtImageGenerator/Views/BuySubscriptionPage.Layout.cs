@@ -2,9 +2,9 @@ namespace ArtImageGenerator.Views
 {
     using Xamarin.Forms;
     using Xamarin.Forms.PancakeView;
-    using global::ArtImageGenerator.Resources.Localization;
+    using ArtImageGenerator.Resources.Localization;
 
-    public partial class BuySubscriptionPage : global::Xamarin.Forms.ContentPage
+    public partial class BuySubscriptionPage : ContentPage
     {
         /// <summary>
         /// Builds the page in code; grid rows 0-4 hold features, plans, continue, cancel text.
